@@ -30,6 +30,7 @@ public class bombChoiceManager : MonoBehaviour {
 
 	public virtual void Start () {
 		buttons = new GameObject[] {button1, button2, button3};
+		source = GetComponent<AudioSource>();
 		currentPhase = CHOICE_PHASE;
 		StartCoroutine(phaseTransition());
 	}
@@ -60,7 +61,7 @@ public class bombChoiceManager : MonoBehaviour {
 			// on the next pass.
 			foreach (Bomb bomb in bombQueue) {
 				if (bomb.delay <= 0) {
-					audio.PlayOneShot(boom);
+					source.PlayOneShot(boom);
 					played = true;
 					// Each explosion waits 2 seconds, so several explosions play one after
 					// another.
@@ -76,7 +77,7 @@ public class bombChoiceManager : MonoBehaviour {
 			bombQueue = newBombQueue;
 			// The safe sound and message appear only when nothing exploded this pass.
 			if (explosions == string.Empty) {
-				if (!played) audio.PlayOneShot(safe);
+				if (!played) source.PlayOneShot(safe);
 				yield return new WaitForSeconds(2);
 				explosions = "You're safe this round....";
 			}
