@@ -104,6 +104,7 @@ public class bombChoiceManager : MonoBehaviour {
 		foreach (object bomb in bombQueue) {
 			bombQueueDump += bomb.ToString() + " ";
 		}
+		print(bombQueueDump);
 	}
 
 	public virtual void bombChoiceButton1Pressed () {
