@@ -27,6 +27,7 @@ public class bombChoiceManager : MonoBehaviour {
 	public AudioClip boom;
 	public AudioClip safe;
 	private AudioSource source;
+	private bool resolving;
 
 	public virtual void Start () {
 		buttons = new GameObject[] {button1, button2, button3};
@@ -51,6 +52,7 @@ public class bombChoiceManager : MonoBehaviour {
 			}
 		}
 		else if (currentPhase == RESOLVE_BOMBS_PHASE) {
+			resolving = true;
 			foreach (object button in buttons) {
 				((GameObject)button).transform.localScale = new Vector3(0, 0, 0);
 			}
@@ -82,6 +84,7 @@ public class bombChoiceManager : MonoBehaviour {
 				explosions = "You're safe this round....";
 			}
 			resultsButton.GetComponentInChildren<Text>().text = explosions;
+			resolving = false;
 		}
 		else {
 			Debug.Log("Invalid phase!!!!");
@@ -156,6 +159,9 @@ public class bombChoiceManager : MonoBehaviour {
 	}
 
 	public virtual void resultsButtonPressed () {
+		// The results button shows during the pass's waits; a press then would start a second
+		// pass beside this one.
+		if (resolving) return;
 		currentPhase = CHOICE_PHASE;
 		StartCoroutine(phaseTransition());
 	}

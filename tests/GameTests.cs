@@ -69,6 +69,9 @@ public class GameTests {
 	public void ResultsButtonStartsRoundWithNewBombs () {
 		object[] first = manager.buttonChoices.ToArray();
 		manager.bombChoiceButton1Pressed();
+		// A press while the pass still waits is ignored, so no second pass runs beside it.
+		manager.resultsButtonPressed();
+		Assert.All(choices, b => Assert.False(OnScreen(b)));
 		RunClock();
 		manager.resultsButtonPressed();
 		AssertChoiceRound();
