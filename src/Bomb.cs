@@ -23,12 +23,12 @@ public class Bomb {
 	/// types, so each comes up 1 time in 16.
 	/// </summary>
 	public virtual void  randomize (){
-		float flip = UnityEngine.Random.value;
+		float flip = Random.value;
 		if(flip < 0.75f) 
 			bombType = DEAL_DAMAGE;
 		else {
 			// The integer Random.Range excludes its upper bound, so this yields 0 to 3.
-			int otherType = UnityEngine.Random.Range(0, 4);
+			int otherType = Random.Range(0, 4);
 			if(otherType == 0)
 				bombType = HALF_ALL_RESOURCES;
 			else if (otherType == 1)
