@@ -59,10 +59,10 @@ public class Bomb {
 				effect = "Half all the victim's resources in " + delay + " turns";
 				break;
 			
-			case 2:	//INCREASE_DELAY
+			case 2:	//INCREASE_DELAYS
 				effect = "Increase all " + resource + " bomb delays by " + damage;
 				break;
-			case 3:	//DECREASE_DELAY
+			case 3:	//DECREASE_DELAYS
 				effect = "Decrease all " + resource + " bomb delays by " + damage;
 				break;
 
